@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Lordato.CodeStructure.Variables
+{
+    public class Vector2Variable : ScriptableObject
+    {
+        public Vector2 Value;
+    }
+}
