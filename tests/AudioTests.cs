@@ -69,18 +69,17 @@ public class AudioTests : SceneTest
     {
         var music = new GameObject("Music");
         music.AddComponent<AudioSource>();
-        music.AddComponent<AudioSource>();
         var player = music.AddComponent<AudioPlayer>();
         AudioObject first = Theme("First"), second = Theme("Second"), third = Theme("Third");
         player.AudioObjects[0] = first;
         player.backgroundAudioFadeDuration = Float(0.5f);
-        var sources = player.GetComponents<AudioSource>();
         Frames(1);
+        var sources = player.GetComponents<AudioSource>();
         Assert.Equal((first.clip, 0.8f, true), (sources[0].clip, sources[0].volume, sources[0].isPlaying));
 
         player.PlayBackgroundMusic(second);
-        Frames(90);
-        Assert.Equal((second.clip, true, false), (sources[1].clip, sources[1].isPlaying, sources[0].isPlaying));
+        Frames(120);
+        Assert.Equal((second.clip, true, false, 0.8f), (sources[1].clip, sources[1].isPlaying, sources[0].isPlaying, sources[1].volume));
         player.PlayBackgroundMusic(third);
         Frames(90);
         Assert.Equal((third.clip, true, false), (sources[0].clip, sources[0].isPlaying, sources[1].isPlaying));

@@ -33,7 +33,9 @@ namespace Lordato.Audio
         private void GetAudioSources()
         {
             // Replaces the array with whatever AudioSources exist. Indices 0 and 1 are used
-            // throughout, so at least two are needed.
+            // throughout, so a second one is added where RequireComponent gave only one.
+            if (GetComponents<AudioSource>().Length < 2)
+                gameObject.AddComponent<AudioSource>();
             _backgroundAudioSources = GetComponents<AudioSource>();
         }
 
@@ -98,10 +100,10 @@ namespace Lordato.Audio
 
         private void FadeBackgroundSource()
         {
-            // Moves the active source toward 1 and the other toward 0. This runs every frame while
-            // _mustFade is set, each time tweening from the current volume.
-            _backgroundAudioSources[0].DOFade(_backgroundAudioSources[0] == activeBackgroundSource ? 1.0f : 0.0f, backgroundAudioFadeDuration.Value);
-            _backgroundAudioSources[1].DOFade(_backgroundAudioSources[1] == activeBackgroundSource ? 1.0f : 0.0f, backgroundAudioFadeDuration.Value);
+            // Moves the active source toward its clip's ceiling and the other toward 0. This runs
+            // every frame while _mustFade is set, each time tweening from the current volume.
+            _backgroundAudioSources[0].DOFade(_backgroundAudioSources[0] == activeBackgroundSource ? AudioObjects[0].maxClipVolume : 0.0f, backgroundAudioFadeDuration.Value);
+            _backgroundAudioSources[1].DOFade(_backgroundAudioSources[1] == activeBackgroundSource ? AudioObjects[1].maxClipVolume : 0.0f, backgroundAudioFadeDuration.Value);
 
             // With source 0 as the target, fading ends once it passes 90 percent of its clip's
             // ceiling (ceiling 0.8 gives 0.72); the other source is then stopped.
