@@ -36,7 +36,9 @@ public class InputTests : SceneTest
     [Fact]
     public void EyeUpdaterIgnoresGazeWithTrackingOffAndCentresWithoutGazeOrFallback()
     {
-        var pointer = Eyes(false, true);
+        var pointer = Eyes(false, false);
+        Frames(20, 0.02f);
+        Near(Mouse, pointer.Value);
         Host.FeedGaze(new Vector2(200f, 300f));
         Frames(20, 0.02f);
         Near(Mouse, pointer.Value);

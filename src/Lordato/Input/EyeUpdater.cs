@@ -41,9 +41,9 @@ namespace Lordato.Input
                     : new Vector2(UnityEngine.Input.mousePosition.x, UnityEngine.Input.mousePosition.y)
                 : new Vector2(UnityEngine.Input.mousePosition.x, UnityEngine.Input.mousePosition.y);
 
-            // With no recent gaze sample and mouse fallback off, the pointer snaps to screen
-            // centre, e.g. 960,540 at 1920x1080. This check runs even when eye tracking is off.
-            if (!TobiiAPI.GetGazePoint().IsRecent() && !enableMouseFallback.Value)
+            // With eye tracking on, no recent gaze sample and mouse fallback off, the pointer snaps
+            // to screen centre, e.g. 960,540 at 1920x1080.
+            if (useEyeTracking.Value && !TobiiAPI.GetGazePoint().IsRecent() && !enableMouseFallback.Value)
             {
                 pointerPosition.Variable.Value = new Vector2(Screen.width / 2, Screen.height / 2);
                 return;
