@@ -18,6 +18,7 @@ public class ObjectSpawner : MonoBehaviour
     [Header("~ Functional ~")]
     public BoolReference spawnOnStart;
     [SerializeField] private bool[] ocupiedLocations;
+    private readonly Random random = new Random();
     
     private void Start()
     {
@@ -54,7 +55,6 @@ public class ObjectSpawner : MonoBehaviour
                 if (ocupiedLocations[i])
                     continue;
             
-                Random random = new Random();
                 // Each free location is taken with chance 50 in 100: values run 0 to 99, and 50 or
                 // above spawns. A prefab that passes every location is retried by the recursion
                 // below.
