@@ -32,9 +32,6 @@ namespace Lordato.Input
                 ((screenPointInput.Value.y - Screen.height / 2) / Screen.height) * 100) * offsetStrength.Value;
 
             targetPos = new Vector3(transformToFollow.position.x, transformToFollow.position.y, transformToFollow.position.z) + manualWorldSpaceOffset.Value;
-            // ApplyOffset runs here and again from Update, so the camera steps toward its target
-            // twice per frame.
-            ApplyOffset();
         }
 
         private void ApplyOffset()
