@@ -31,7 +31,7 @@ namespace Lordato.Input
             offset = new Vector2(((screenPointInput.Value.x - Screen.width / 2) / Screen.width) * 100, 
                 ((screenPointInput.Value.y - Screen.height / 2) / Screen.height) * 100) * offsetStrength.Value;
 
-            targetPos = new Vector3(transformToFollow.position.x, transformToFollow.position.y, transformToFollow.position.z) + manualWorldSpaceOffset.Value;
+            targetPos = transformToFollow.position + manualWorldSpaceOffset.Value;
         }
 
         private void ApplyOffset()
