@@ -55,7 +55,7 @@ namespace Lordato.Rotation
             // clamps t, so when smoothSpeed times deltaTime reaches 1 the rotation snaps.
             transformToRotate.rotation = Quaternion.Slerp(transformToRotate.rotation, 
                 Quaternion.Euler(targetRotation.eulerAngles.x, 
-                    positionToRaycastFrom.transform.rotation.eulerAngles.y, targetRotation.eulerAngles.z),
+                    positionToRaycastFrom.rotation.eulerAngles.y, targetRotation.eulerAngles.z),
                 smoothSpeed.Value * Time.deltaTime);
         }
     }
