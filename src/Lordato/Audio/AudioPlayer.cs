@@ -8,7 +8,7 @@ namespace Lordato.Audio
     /// The two AudioSource components on this object are cross-faded against each other, in the
     /// order GetComponents returns them.
     /// </summary>
-    [RequireComponent(typeof(AudioSource), (typeof(AudioSource)))]
+    [RequireComponent(typeof(AudioSource), typeof(AudioSource))]
     public class AudioPlayer : MonoBehaviour
     {
         [Header("~ Required ~")]
